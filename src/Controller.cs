@@ -512,11 +512,11 @@ namespace ChangeConfig
                 //переименовывает актуальный конфиг файл
                 if (!string.IsNullOrWhiteSpace(_actualConfig?.KeyWord))
                 {
-                    fTo.MoveTo(fTo.FullName.Replace(_settings.SettingsObject.FileName, $"{_settings.SettingsObject.FileName}{_actualConfig.KeyWord}"));
+                    fTo.MoveTo(Path.Combine(fTo.DirectoryName, fTo.Name.Replace(_settings.SettingsObject.FileName, $"{_settings.SettingsObject.FileName}{_actualConfig.KeyWord}")));
                 }
                 else
                 {
-                    fTo.MoveTo(fTo.FullName.Replace(_settings.SettingsObject.FileName, $"{_settings.SettingsObject.FileName}#neznamy#"));
+                    fTo.MoveTo(Path.Combine(fTo.DirectoryName, fTo.Name.Replace(_settings.SettingsObject.FileName, $"{_settings.SettingsObject.FileName}#neznamy#")));
                 }
             }
             catch (Exception e)
@@ -530,11 +530,11 @@ namespace ChangeConfig
             try
             {
                 //переименовывает конфиг на нужную конфигурацию
-                fFrom.MoveTo(fFrom.FullName.Replace("main" + keyWord, "main"));
+                fFrom.MoveTo(Path.Combine(fFrom.DirectoryName, fFrom.Name.Replace(_settings.SettingsObject.FileName + keyWord, _settings.SettingsObject.FileName)));
             }
             catch (Exception e)
             {
-                fTo.MoveTo(fTo.FullName.Replace("main" + _actualConfig.KeyWord, "main"));//возвращает прежний файл
+                fTo.MoveTo(Path.Combine(fTo.DirectoryName, fTo.Name.Replace(_settings.SettingsObject.FileName + _actualConfig.KeyWord, _settings.SettingsObject.FileName)));//возвращает прежний файл
                 _message.AddMessage(_resManager.GetString("RenameConfigFile"), Message.TypeOfMessage.Error);
                 _message.AddMessage(e.ToString(), Message.TypeOfMessage.Error);
                 _message.ShowMessages(_view);

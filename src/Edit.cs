@@ -514,7 +514,7 @@ namespace ChangeConfig
             // afterwards.
             foreach (Match match in _findedWords)
             {
-                rtb_xml.Select(match.Index, word.Length);
+                rtb_xml.Select(match.Index, match.Length);
                 rtb_xml.SelectionBackColor = Color.Orange;
             }
             rtb_xml.SelectionStart = selStart;

@@ -412,6 +412,7 @@ namespace ChangeConfig
                         if (
                                 !string.IsNullOrWhiteSpace(txt_hotKey.Text)
                                 && item.HotKey == txt_hotKey.Text.Trim()
+                                && (item.Guid != _selectedGuid)
                             )
                         {
                             _controller.ShowMessage(

@@ -220,6 +220,8 @@ namespace ChangeConfig
         private void Settings_Click(object sender, EventArgs e)
         {
             _controller.ShowOptionsForm();
+            // Mono leaves the owner disabled when a modal window ends by Hide, as the settings window does.
+            Enabled = true;
         }
 
         /// <summary>

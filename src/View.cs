@@ -102,6 +102,7 @@ namespace ChangeConfig
                 button.Text = text;
                 button.AutoSize = true;
                 button.UseVisualStyleBackColor = true;
+                button.Click += ConfigButton_Click;
                 button.MouseUp += ConfigButton_MouseUp;
                 pnl_buttons.Controls.Add(button);
 
@@ -200,15 +201,19 @@ namespace ChangeConfig
                 Hide();
         }
 
+        private void ConfigButton_Click(object sender, EventArgs e)
+        {
+            CusButton button = (CusButton)sender;
+            _controller.ChangeConfigFile(button.ID, button.KeyWord);
+        }
+
         /// <summary>
-        /// Left click switches to the config, right click opens its editor.
+        /// A right click opens the config's editor.
         /// </summary>
         private void ConfigButton_MouseUp(object sender, MouseEventArgs e)
         {
             CusButton button = (CusButton)sender;
-            if (e.Button == MouseButtons.Left)
-                _controller.ChangeConfigFile(button.ID, button.KeyWord);
-            else if (e.Button == MouseButtons.Right)
+            if (e.Button == MouseButtons.Right)
                 _controller.ShowEditForm(button.ID, button.KeyWord, false);
         }
 

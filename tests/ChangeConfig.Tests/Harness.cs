@@ -139,10 +139,8 @@ namespace ChangeConfig.Tests
                 Dialogs.Add(form);
                 Action<Form> handler = OnDialog;
                 OnDialog = null;
-                if (handler != null)
-                    handler(form);
-                else
-                    form.Close();
+                // posted, so that the timer is free to answer the windows the handler opens
+                form.BeginInvoke(handler ?? (f => f.Close()), form);
             }
         }
 

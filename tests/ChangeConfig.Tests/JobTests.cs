@@ -80,6 +80,22 @@ namespace ChangeConfig.Tests
         }
 
         [Fact]
+        public void StartsMinimizedToTheTrayAndTheTrayBringsItBack()
+        {
+            using (ThreeVariants())
+            {
+                File.WriteAllText("settings.xml", File.ReadAllText("settings.xml").Replace("\"False\"", "\"True\""));
+                Run(true, app =>
+                {
+                    Assert.False(app.View.Visible);
+                    Field<ContextMenuStrip>(app.View, "cms_tray").Items["tsmi_open"].PerformClick();
+                    Assert.True(app.View.Visible);
+                    Assert.Equal(FormWindowState.Normal, app.View.WindowState);
+                });
+            }
+        }
+
+        [Fact]
         public void ConfigHotkeySwitches()
         {
             using (Workspace workspace = ThreeVariants())

@@ -765,7 +765,7 @@ namespace ChangeConfig
                     modifierKeys |= 0x1;
                 if (file.HotKey.Contains("SHIFT + "))
                     modifierKeys |= 0x4;
-                string key = file.HotKey.Substring(file.HotKey.Length - 2, 2).ToUpper();
+                string key = (" " + file.HotKey).Substring(file.HotKey.Length - 1, 2).ToUpper();
 
                 if (modifierKeys > 0 && char.IsLetter(key[1]) && (key[0] == ' ' || key[0] == '+'))
                 {

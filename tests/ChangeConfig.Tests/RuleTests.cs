@@ -60,12 +60,13 @@ namespace ChangeConfig.Tests
         [Fact]
         public void HotkeyNeedsAModifierAndALetter()
         {
-            string keyWords = "<keyWord id=\"DEV\" hotKey=\"ALT + \">DEV</keyWord><keyWord id=\"TEST\" hotKey=\"CTRL + 1\">TEST</keyWord>";
-            using (new Workspace(keyWords).Config("main").Config("mainDEV"))
+            string keyWords = "<keyWord id=\"DEV\" hotKey=\"ALT + \">DEV</keyWord><keyWord id=\"TEST\" hotKey=\"CTRL + 1\">TEST</keyWord><keyWord id=\"PROD\" hotKey=\"D\">PROD</keyWord>";
+            using (new Workspace(keyWords).Config("main").Config("mainDEV").Config("mainPROD"))
                 Run(true, app =>
                 {
                     Assert.Contains("The hotkey ALT + of the keyword DEV is not valid", app.Popups.Single());
                     Assert.Contains("The hotkey CTRL + 1 of the keyword TEST is not valid", app.Popups.Single());
+                    Assert.Contains("The hotkey D of the keyword PROD is not valid", app.Popups.Single());
                 });
         }
 

@@ -10,7 +10,8 @@ namespace ChangeConfig
         protected override void OnPaint(PaintEventArgs pevent)
         {
             base.OnPaint(pevent);
-            pevent.Graphics.DrawRectangle(new Pen(this.BackColor, 5f), ClientRectangle);
+            using (Pen pen = new Pen(this.BackColor, 5f))
+                pevent.Graphics.DrawRectangle(pen, ClientRectangle);
         }
     }
 }

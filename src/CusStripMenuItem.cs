@@ -47,7 +47,8 @@ namespace ChangeConfig
 
             if (this.Image != null)
             {
-                e.Graphics.DrawImage(ScaleImage(this.Image, this.Height, this.Height), this.Width - this.Height - 5, 0);
+                using (Image scaled = ScaleImage(this.Image, this.Height, this.Height))
+                    e.Graphics.DrawImage(scaled, this.Width - this.Height - 5, 0);
             }
         }
 
@@ -60,8 +61,11 @@ namespace ChangeConfig
                 if (!_isEditHighLighted)
                 {
                     Graphics g = Parent.CreateGraphics();
-                    g.DrawRectangle(new Pen(this.BackColor), this.Bounds.Location.X + 2, this.Bounds.Location.Y, this.Width - 4, this.Height - 1);
+                    Pen pen = new Pen(this.BackColor);
+                    g.DrawRectangle(pen, this.Bounds.Location.X + 2, this.Bounds.Location.Y, this.Width - 4, this.Height - 1);
                     g.DrawRectangle(Pens.Black, this.Width - this.Height - 5, this.Bounds.Location.Y, this.Height - 1, this.Height - 1);
+                    pen.Dispose();
+                    g.Dispose();
                     _isEditHighLighted = true;
                 }
                     

@@ -133,7 +133,8 @@ namespace ChangeConfig
                 return;
             }
 
-            // create and run file watcher
+            // create and run file watcher; the one of an earlier opening stops
+            _configWather?.Dispose();
             _configWather = new FileSystemWatcher(Path.GetDirectoryName(filePath), Path.GetFileName(filePath));
             // Only LastWrite is watched, on this one file name in its folder.
             _configWather.NotifyFilter = NotifyFilters.LastWrite;
@@ -192,8 +193,11 @@ namespace ChangeConfig
                             {
                                 // Filter holds the exact file name here, so Path plus Filter
                                 // rebuilds the watched path.
-                                _stream = new FileStream(Path.Combine(watcher.Path, watcher.Filter),
+                                // The stream of the earlier load is closed once the new one is open.
+                                Stream reopened = new FileStream(Path.Combine(watcher.Path, watcher.Filter),
                                         FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                                CloseAndNullStream();
+                                _stream = reopened;
                             }
                             catch (Exception e)
                             {
@@ -293,9 +297,9 @@ namespace ChangeConfig
                                     rtb_xml.SelectionColor = Color.Blue;
                                     rtb_xml.AppendText("=\"");
                                     rtb_xml.SelectionColor = Color.Black;
-                                    // Value is already unescaped by the reader; only & is escaped
-                                    // back here.
-                                    rtb_xml.AppendText(reader.Value.Replace("&", "&amp;"));
+                                    // Value is already unescaped by the reader; &, " and < are
+                                    // escaped back here.
+                                    rtb_xml.AppendText(reader.Value.Replace("&", "&amp;").Replace("\"", "&quot;").Replace("<", "&lt;"));
                                     rtb_xml.SelectionColor = Color.Blue;
                                     rtb_xml.AppendText("\"");
                                 }
@@ -316,7 +320,7 @@ namespace ChangeConfig
 
                             break;
                         case XmlNodeType.Text: // The node is a text node.
-                            string text = reader.Value.Trim();
+                            string text = reader.Value.Trim().Replace("&", "&amp;").Replace("<", "&lt;");
                             rtb_xml.AppendText("\n");
                             for (int i = 1; i <= level; i++)
                             {
@@ -396,9 +400,9 @@ namespace ChangeConfig
         /// </summary>
         private void PrepareToFind()
         {
-            EnableTextChangeRTB = false;
             // reset marking if at least one mark exists
             ResetFindedWords();
+            EnableTextChangeRTB = false;
             // if finding is not started, need to prepare text for search
             if (!_isStartSearch)
             {
@@ -476,7 +480,7 @@ namespace ChangeConfig
             foreach (Match match in matches)
             {
                 // the first match before (backward) or after (forward) the current position
-                if ((backward && match.Index < currentPos) || (!backward && match.Index > currentPos))
+                if ((backward && match.Index < currentPos) || (!backward && match.Index >= currentPos))
                 {
                     finded = true;
                     rtb_xml.Select(match.Index, tb_find.Text.Trim().Length);
@@ -564,7 +568,7 @@ namespace ChangeConfig
         }
 
         /// <summary>
-        /// Validation first writes the editor text to the file and reparses it. btn_save.Enabled
+        /// Validation first reparses the editor text, which Save then writes. btn_save.Enabled
         /// afterwards tells whether the parse succeeded. On failure the form stays open.
         /// </summary>
         private void Save_Click(object sender, EventArgs e)
@@ -577,7 +581,8 @@ namespace ChangeConfig
                 {
                     // save chages to file                
                     _configWather.EnableRaisingEvents = false;
-                    _stream.Position = 0;
+                    // Truncating first keeps a shorter text from leaving the old file's tail.
+                    _stream.SetLength(0);
                     rtb_xml.SaveFile(_stream, RichTextBoxStreamType.PlainText);
                     _stream.Flush();
                 }
@@ -722,6 +727,7 @@ namespace ChangeConfig
             if (_isChanged == false || (_isChanged && MessageBox.Show(_resManager.GetString("DiscardChanges"), _resManager.GetString("DiscardChangesTitle"), MessageBoxButtons.YesNo) == DialogResult.Yes))
             {
                 // A null watcher makes later ConfigFileChanged calls return at once.
+                _configWather.Dispose();
                 _configWather = null;
                 CloseAndNullStream();
                 Close_FindForm(null, null);
@@ -774,26 +780,25 @@ namespace ChangeConfig
 
         /// <summary>
         /// Also called from Save_Click with a string sender, which becomes the label text. _stream
-        /// and _configWather must be set.
+        /// and _configWather must be set. The file itself is left alone; only Save writes it.
         /// </summary>
         private void btn_validate_Click(object sender, EventArgs e)
         {
             _configWather.EnableRaisingEvents = false;
-            // write all cofig from rtb to file stream via memory stream to avoid mess
+            // write all cofig from rtb to a memory stream, which is parsed in place of the file
             MemoryStream mss = new MemoryStream();
             StreamWriter sww = new StreamWriter(mss);
             sww.Write(rtb_xml.Text.Trim());
             sww.Flush();
-            mss.Position = 0;
-            // Truncating first keeps a shorter text from leaving the old file's tail.
-            _stream.SetLength(0);// reset file
-            mss.WriteTo(_stream);
-            sww.Close();
-            mss.Close();
+            Stream file = _stream;
+            _stream = mss;
             // ParseStream reads from the current position, so it has to be rewound first.
             _stream.Position = 0;
 
             ValidateXML((sender is String) ? sender.ToString() : _resManager.GetString("Validating"));
+            _stream = file;
+            sww.Close();
+            mss.Close();
             _configWather.EnableRaisingEvents = true;
         }
 

@@ -101,10 +101,10 @@ namespace ChangeConfig
                 for (int i = 1; i < paths.Count; i++)
                 {
                     // Extra configsPath nodes are removed only from the in-memory document; this
-                    // method never saves, so the file keeps them. Because paths.Count is still
-                    // above one afterwards, the branch below treats the result as having no path.
+                    // method never saves, so the file keeps them. The first one is then used.
                     document.DocumentElement.RemoveChild(paths[i]);
                 }
+                paths = document.DocumentElement.SelectNodes("/settings/configsPath");
             }
             if (paths.Count == 1)
             {
@@ -139,19 +139,26 @@ namespace ChangeConfig
             }
 
             // Convert.ToBoolean and Convert.ToInt32 throw FormatException on text they cannot
-            // parse, and that is not caught here.
-            if (document.DocumentElement.Attributes["minimizedToSystemTray"] != null)
-                _settingsObject.Minimized = Convert.ToBoolean(document.DocumentElement.Attributes["minimizedToSystemTray"].InnerText.Trim());
-            if (document.DocumentElement.Attributes["startMinimized"] != null)
-                _settingsObject.StartMinimized = Convert.ToBoolean(document.DocumentElement.Attributes["startMinimized"].InnerText.Trim());
-            if (document.DocumentElement.Attributes["languageIndex"] != null)
-                _settingsObject.LanguageIndex = Convert.ToInt32(document.DocumentElement.Attributes["languageIndex"].InnerText.Trim());
+            // parse; it is reported, and the flags after the bad one keep their values.
+            try
+            {
+                if (document.DocumentElement.Attributes["minimizedToSystemTray"] != null)
+                    _settingsObject.Minimized = Convert.ToBoolean(document.DocumentElement.Attributes["minimizedToSystemTray"].InnerText.Trim());
+                if (document.DocumentElement.Attributes["startMinimized"] != null)
+                    _settingsObject.StartMinimized = Convert.ToBoolean(document.DocumentElement.Attributes["startMinimized"].InnerText.Trim());
+                if (document.DocumentElement.Attributes["languageIndex"] != null)
+                    _settingsObject.LanguageIndex = Convert.ToInt32(document.DocumentElement.Attributes["languageIndex"].InnerText.Trim());
+            }
+            catch (FormatException ex)
+            {
+                _controller.AddMessage(ex.Message, Message.TypeOfMessage.Error);
+            }
 
 
-            XmlNodeList keyWords = document.DocumentElement.SelectNodes("/settings/keyWords");
-            // Expects at least one keyWords element; when none exists, keyWords[0] is null and
-            // this loop throws.
-            foreach (XmlNode keyWord in keyWords[0].ChildNodes)
+            // The elements in the first keyWords element; comments are skipped, and without a
+            // keyWords element no keyword is read.
+            XmlNodeList keyWords = document.DocumentElement.SelectNodes("/settings/keyWords[1]/*");
+            foreach (XmlNode keyWord in keyWords)
             {
                 var itsFor = keyWord.Attributes["id"] != null ? keyWord.Attributes["id"].InnerText.Trim() : "";
                 var kW = keyWord.InnerText.Trim();
@@ -269,10 +276,10 @@ namespace ChangeConfig
                 {
                     document.DocumentElement.RemoveChild(paths[i]);
                 }
+                paths = document.DocumentElement.SelectNodes("/settings/configsPath");
             }
-            // The path attributes are written only when exactly one configsPath node exists.
-            // Otherwise they are left unwritten, while the flags above and the keywords below are
-            // still saved.
+            // The path attributes are written only when a configsPath node exists. Otherwise they
+            // are left unwritten, while the flags above and the keywords below are still saved.
             if (paths.Count == 1)
             {
                 // Returns without writing anything, so flag changes made above are dropped too.

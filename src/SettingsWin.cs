@@ -444,6 +444,7 @@ namespace ChangeConfig
                     configFile.ID = txt_id.Text.Trim();
                     configFile.ButtonName = txt_buttName.Text.Trim();
                     configFile.KeyWord = txt_keyWord.Text.Trim();
+                    configFile.HotKey = txt_hotKey.Text.Trim();
                     ltb_configfiles.Items.Add(configFile);
                     ForceRefreshListBox();
                     _isChanged = true;
@@ -476,11 +477,12 @@ namespace ChangeConfig
                     _isChanged = true;
                 }
             }
+            choice.Dispose();
         }
 
         /// <summary>
         /// Cancel has already prompted, so that path closes directly. Any other close prompts, and
-        /// the language is restored only when the close is refused.
+        /// the language is restored when the dialog closes without OK.
         /// </summary>
         private void SettingsWin_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -490,7 +492,7 @@ namespace ChangeConfig
             {
                 bool close = ClosedForm();
                 e.Cancel = close;
-                if (close && cb_Language.Items.Count >= _oldLanguageIndex)
+                if (!close && !_isClosedByOK && cb_Language.Items.Count >= _oldLanguageIndex)
                     cb_Language.SelectedIndex = _oldLanguageIndex;
             }
             // Reset so a later close through the title bar prompts again.

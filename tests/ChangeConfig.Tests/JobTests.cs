@@ -129,7 +129,8 @@ namespace ChangeConfig.Tests
         [Fact]
         public void EditorIndentsTheFileAndSavesAnEdit()
         {
-            using (Workspace workspace = ThreeVariants())
+            string original = "<configuration>" + new string(' ', 300) + "<add key=\"a &quot;b&quot; &lt; &amp;\" value=\"mainDEV\" /><x>1 &amp; 2 &lt; 3</x></configuration>";
+            using (Workspace workspace = ThreeVariants().Config("mainDEV", original))
                 Run(true, app =>
                 {
                     app.Controller.ShowEditForm("DEV", "DEV", false);
@@ -137,13 +138,21 @@ namespace ChangeConfig.Tests
                     RichTextBox text = Field<RichTextBox>(editor, "rtb_xml");
                     Assert.Contains("\n          <add", text.Text);
 
-                    text.Text = text.Text.Replace("\"mainDEV\"", "\"DEV2\"");
-                    Field<Button>(editor, "btn_save").PerformClick();
+                    // a text that does not parse stays in the editor, not in the file
+                    text.Text = text.Text.Replace("</configuration>", "");
+                    Field<Button>(editor, "btn_validate").PerformClick();
+                    Assert.Equal(original, workspace.Read("mainDEV"));
+                    Assert.Contains("XmlException", app.Popups.Single());
 
+                    text.Text = text.Text.Replace("\"mainDEV\"", "\"DEV2\"") + "</configuration>";
+                    Field<Button>(editor, "btn_validate").PerformClick();
+                    Field<Button>(editor, "btn_save").PerformClick();
                     Assert.False(editor.Visible);
                     System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
                     saved.LoadXml(workspace.Read("mainDEV"));
                     Assert.Equal("DEV2", saved.SelectSingleNode("//add/@value").Value);
+                    Assert.Equal("a \"b\" < &", saved.SelectSingleNode("//add/@key").Value);
+                    Assert.Equal("1 & 2 < 3", saved.SelectSingleNode("//x").InnerText.Trim());
                 });
         }
 

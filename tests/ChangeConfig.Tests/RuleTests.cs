@@ -14,7 +14,7 @@ namespace ChangeConfig.Tests
         private const string Folder = "<configsPath path=\"{0}\" fileName=\"main\" fileExtension=\"xml\" />";
 
         [Theory]
-        [InlineData("<keyWord id=\"DEV\">DEV</keyWord><keyWord id=\"DEV\">PROD</keyWord>", Folder,
+        [InlineData("<!-- old --><keyWord id=\"DEV\">DEV</keyWord><keyWord id=\"DEV\">PROD</keyWord>", Folder,
             "The keyword PROD cannot be added: the ID DEV already has the keyword DEV.", 1)]
         [InlineData("<keyWord id=\"DEV\">DEV</keyWord><keyWord id=\"PROD\">DEV</keyWord>", Folder,
             "The keyword DEV cannot be added: the ID DEV already has it.", 1)]
@@ -22,11 +22,12 @@ namespace ChangeConfig.Tests
             "The config folder does not exist.", 0)]
         [InlineData(Workspace.ThreeConfigs, Folder + Folder,
             "settings.xml defines more than one config folder (configsPath).", 3)]
+        [InlineData("", Folder, "No keyword could be read from settings.xml.", 0)]
         public void SettingsXmlIsCheckedAtStart(string keyWords, string paths, string message, int buttons)
         {
             using (Workspace workspace = new Workspace(keyWords, paths: "{PATHS}"))
             {
-                System.IO.File.WriteAllText("settings.xml", System.IO.File.ReadAllText("settings.xml").Replace("{PATHS}", string.Format(paths, workspace.Configs)));
+                System.IO.File.WriteAllText("settings.xml", System.IO.File.ReadAllText("settings.xml").Replace("{PATHS}", string.Format(paths, workspace.Configs)).Replace("<keyWords></keyWords>", ""));
                 workspace.Config("main").Config("mainPROD");
                 Run(true, app =>
                 {
@@ -111,6 +112,46 @@ namespace ChangeConfig.Tests
                         "Another record already has the ID TEST or the keyword DEV.",
                         "Another record already has this hotkey.",
                     }, refusals);
+                });
+        }
+
+        [Fact]
+        public void SettingsWindowAddsAnEntryWithItsHotkeyToAnEmptyList()
+        {
+            using (new Workspace("").Config("main"))
+                Run(true, app =>
+                {
+                    app.OnDialog = form =>
+                    {
+                        Field<TextBox>(form, "txt_id").Text = "DEV";
+                        Field<TextBox>(form, "txt_keyWord").Text = "DEV";
+                        Field<TextBox>(form, "txt_hotKey").Text = "CTRL + ALT + D";
+                        Field<Button>(form, "btn_save").PerformClick();
+                        Field<Button>(form, "btn_ok").PerformClick();
+                    };
+                    Field<Button>(app.View, "btn_settings").PerformClick();
+
+                    Assert.Contains("hotKey=\"CTRL + ALT + D\"", System.IO.File.ReadAllText("settings.xml"));
+                });
+        }
+
+        [Fact]
+        public void SettingsWindowClosedWithoutSavingRestoresTheLanguage()
+        {
+            using (new Workspace().Config("main").Config("mainDEV").Config("mainPROD"))
+                Run(true, app =>
+                {
+                    app.OnDialog = form =>
+                    {
+                        Field<ComboBox>(form, "cb_Language").SelectedIndex = 0;
+                        // the title bar's close asks whether to discard the changes: Yes
+                        app.OnDialog = box => box.Controls.OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick();
+                        form.Close();
+                    };
+                    Field<Button>(app.View, "btn_settings").PerformClick();
+
+                    Assert.Equal(2, app.Dialogs.Count);
+                    Assert.Equal("Settings", Field<Button>(app.View, "btn_settings").Text);
                 });
         }
 

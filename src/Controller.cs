@@ -93,7 +93,7 @@ namespace ChangeConfig
         /// Запуск после загрузки формы.
         /// </summary>
         /// <returns>Возвращает true, если надо закрыть программу.</returns>
-        public bool Inicialize(bool clean)
+        public bool Initialize(bool clean)
         {
             StartSplash();
 
@@ -103,7 +103,7 @@ namespace ChangeConfig
 
             ClearMessages();
             //проверяем обновления
-            if (ChceckUpdate(clean))
+            if (CheckUpdate(clean))
             {
                 EndSplash();
                 return true;
@@ -140,7 +140,7 @@ namespace ChangeConfig
         /// <summary>
         /// Проверяет обновления.
         /// </summary>
-        private bool ChceckUpdate(bool clean)
+        private bool CheckUpdate(bool clean)
         {
             SetTextSplash(_resManager.GetString("SplashCheckUpdate"));
             if (clean)

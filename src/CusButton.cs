@@ -21,8 +21,8 @@ namespace ChangeConfig
         /// <summary>
         /// Key word
         /// </summary>
-        private string _kewWord;
+        private string _keyWord;
 
-        public string KeyWord { get { return _kewWord; } set { _kewWord = value; } }
+        public string KeyWord { get { return _keyWord; } set { _keyWord = value; } }
     }
 }

@@ -12,15 +12,15 @@ namespace ChangeConfig
 {
     public partial class Edit : Form, ILocalized
     {
-        private Color _defaulBtnColor;
-        private Point _defaultLocationFndPanel;
+        private Color _defaultBtnColor;
+        private Point _defaultLocationFindPanel;
 
         private Controller _controller = null;
         private Stream _stream = null;
         private bool _isChanged = false;
         private bool _isStartSearch = false;
-        private MatchCollection _findedWords = null;
-        private FileSystemWatcher _configWather = null;
+        private MatchCollection _foundWords = null;
+        private FileSystemWatcher _configWatcher = null;
 
         /// <summary>
         /// One indentation step is ten spaces per nesting level. FindWordByCursorPosition treats
@@ -96,11 +96,11 @@ namespace ChangeConfig
             InitializeComponent();
             _isChanged = false;
             _isStartSearch = false;
-            _findedWords = null;
+            _foundWords = null;
 
             // Read after InitializeComponent so the designer values are the ones saved.
-            _defaulBtnColor = btn_find.BackColor;
-            _defaultLocationFndPanel = pnl_find.Location;
+            _defaultBtnColor = btn_find.BackColor;
+            _defaultLocationFindPanel = pnl_find.Location;
         }
 
         internal void SetController(Controller controller)
@@ -108,9 +108,9 @@ namespace ChangeConfig
             _controller = controller;
         }
 
-        internal void ShowEditForm(View parrent, string filePath)
+        internal void ShowEditForm(View parent, string filePath)
         {
-            if (string.IsNullOrWhiteSpace(filePath) || parrent == null)
+            if (string.IsNullOrWhiteSpace(filePath) || parent == null)
                 return;
             // get filestream file     
             try
@@ -134,27 +134,27 @@ namespace ChangeConfig
             }
 
             // create and run file watcher; the one of an earlier opening stops
-            _configWather?.Dispose();
-            _configWather = new FileSystemWatcher(Path.GetDirectoryName(filePath), Path.GetFileName(filePath));
+            _configWatcher?.Dispose();
+            _configWatcher = new FileSystemWatcher(Path.GetDirectoryName(filePath), Path.GetFileName(filePath));
             // Only LastWrite is watched, on this one file name in its folder.
-            _configWather.NotifyFilter = NotifyFilters.LastWrite;
+            _configWatcher.NotifyFilter = NotifyFilters.LastWrite;
             // Captured once, so reloads triggered by the watcher show the loading text of the
             // culture active at opening.
             string loadingText = _resManager.GetString("Loading");
-            _configWather.Changed += new FileSystemEventHandler((sender, e) => ConfigFileChanged(sender, e.ChangeType, loadingText));
-            _configWather.EnableRaisingEvents = true;
+            _configWatcher.Changed += new FileSystemEventHandler((sender, e) => ConfigFileChanged(sender, e.ChangeType, loadingText));
+            _configWatcher.EnableRaisingEvents = true;
 
             //chage included file name for reference            
             this.Text += string.Format(": {0}", Path.GetFileName(filePath).ToUpper());
             // create and run file stream reader
-            Show(parrent);
+            Show(parent);
             // Called after Show so the loading label can be painted on the visible form.
             ValidateXML(_resManager.GetString("Loading"));
             // Loading runs with Text_Changed detached; the flags are cleared again so a fresh load
             // counts as unchanged.
             _isChanged = false;
             _isStartSearch = false;
-            _findedWords = null;
+            _foundWords = null;
         }
 
         /// <summary>
@@ -163,7 +163,7 @@ namespace ChangeConfig
         /// </summary>
         private void ConfigFileChanged(object sender, WatcherChangeTypes changeType, string loadingText)
         {
-            if (_configWather == null)
+            if (_configWatcher == null)
                 return;
 
             FileSystemWatcher watcher = sender as FileSystemWatcher;
@@ -177,7 +177,7 @@ namespace ChangeConfig
 
             // Raising is paused while the question is open. A single save can raise several
             // Changed events, and they would otherwise stack up prompts.
-            _configWather.EnableRaisingEvents = false;
+            _configWatcher.EnableRaisingEvents = false;
 
             if (this.IsDisposed == false && this.InvokeRequired)
             {
@@ -217,7 +217,7 @@ namespace ChangeConfig
                     }
                 }));
             }
-            _configWather.EnableRaisingEvents = true;
+            _configWatcher.EnableRaisingEvents = true;
         }
 
         /// <summary>
@@ -401,7 +401,7 @@ namespace ChangeConfig
         private void PrepareToFind()
         {
             // reset marking if at least one mark exists
-            ResetFindedWords();
+            ResetFoundWords();
             EnableTextChangeRTB = false;
             // if finding is not started, need to prepare text for search
             if (!_isStartSearch)
@@ -427,7 +427,7 @@ namespace ChangeConfig
                 else
                     pnl_find.Location = new Point(rtb_xml.Size.Width - pnl_find.Width + SystemInformation.VerticalScrollBarWidth, pnl_find.Location.Y);
             }
-            // find and highlighting all entries for rtb (that are finded in panel)
+            // find and highlighting all entries for rtb (that are found in panel)
             FindAndMark(tb_find.Text);
 
             EnableTextChangeRTB = true;
@@ -437,9 +437,9 @@ namespace ChangeConfig
         /// Selecting everything to clear the highlight moves the caret, so the caret and selection
         /// are restored afterwards.
         /// </summary>
-        private void ResetFindedWords()
+        private void ResetFoundWords()
         {
-            if (_findedWords == null)
+            if (_foundWords == null)
                 return;
             EnableTextChangeRTB = false;
             // undone background (highlighting) color for all rtb    
@@ -460,7 +460,7 @@ namespace ChangeConfig
         private void Find(bool backward = false)
         {
             // is there something to search
-            if (_findedWords == null)
+            if (_foundWords == null)
                 return;
             // if searching was started
             if (!_isStartSearch)
@@ -470,10 +470,10 @@ namespace ChangeConfig
             int currentPos = !backward ?
                 rtb_xml.SelectionStart + tb_find.Text.Trim().Length :
                 rtb_xml.SelectionStart;
-            bool finded = false;
+            bool found = false;
             IEnumerable<Match> matches = backward ?
-                _findedWords.Cast<Match>().Reverse() :
-                _findedWords.Cast<Match>();
+                _foundWords.Cast<Match>().Reverse() :
+                _foundWords.Cast<Match>();
             // is there something to search
             if (matches == null)
                 return;
@@ -482,14 +482,14 @@ namespace ChangeConfig
                 // the first match before (backward) or after (forward) the current position
                 if ((backward && match.Index < currentPos) || (!backward && match.Index >= currentPos))
                 {
-                    finded = true;
+                    found = true;
                     rtb_xml.Select(match.Index, tb_find.Text.Trim().Length);
                     break;
                 }
             }
             // if next/previus (backward) word after/before current selection 
             // (edges - first word and last word) was not founded
-            if (!finded)
+            if (!found)
             {
                 // go to first (forward) / last (backward) 
                 foreach (Match match in matches)
@@ -513,10 +513,10 @@ namespace ChangeConfig
             int selLength = rtb_xml.SelectionLength;
             // get rid of characters that are allowed in regular expressions 
             word = Regex.Escape(word.ToLower());
-            _findedWords = Regex.Matches(rtb_xml.Text.ToLower(), word.ToLower());
+            _foundWords = Regex.Matches(rtb_xml.Text.ToLower(), word.ToLower());
             // Each match is selected in turn to paint it, and the original selection is restored
             // afterwards.
-            foreach (Match match in _findedWords)
+            foreach (Match match in _foundWords)
             {
                 rtb_xml.Select(match.Index, match.Length);
                 rtb_xml.SelectionBackColor = Color.Orange;
@@ -580,7 +580,7 @@ namespace ChangeConfig
                 if (btn_save.Enabled)
                 {
                     // save chages to file                
-                    _configWather.EnableRaisingEvents = false;
+                    _configWatcher.EnableRaisingEvents = false;
                     // Truncating first keeps a shorter text from leaving the old file's tail.
                     _stream.SetLength(0);
                     rtb_xml.SaveFile(_stream, RichTextBoxStreamType.PlainText);
@@ -690,7 +690,7 @@ namespace ChangeConfig
 
         private void Mouse_Leave(object sender, EventArgs e)
         {
-            ((BorderLessButton)sender).BackColor = _defaulBtnColor;
+            ((BorderLessButton)sender).BackColor = _defaultBtnColor;
         }
 
         private void Mouse_Enter(object sender, EventArgs e)
@@ -710,13 +710,13 @@ namespace ChangeConfig
         private void Close_FindForm(object sender, EventArgs e)
         {
             // reset finding marked words
-            ResetFindedWords();
+            ResetFoundWords();
             // prepere form to enabling find when find now is closed (opening panel reset selection)
             tb_find.TextChanged -= new EventHandler(Find_TextChanged);
             tb_find.Text = "";
             pnl_find.Visible = false;
             _isStartSearch = false;
-            _findedWords = null;
+            _foundWords = null;
         }
 
         private void Edit_FormClosing(object sender, FormClosingEventArgs e)
@@ -727,8 +727,8 @@ namespace ChangeConfig
             if (_isChanged == false || (_isChanged && MessageBox.Show(_resManager.GetString("DiscardChanges"), _resManager.GetString("DiscardChangesTitle"), MessageBoxButtons.YesNo) == DialogResult.Yes))
             {
                 // A null watcher makes later ConfigFileChanged calls return at once.
-                _configWather.Dispose();
-                _configWather = null;
+                _configWatcher.Dispose();
+                _configWatcher = null;
                 CloseAndNullStream();
                 Close_FindForm(null, null);
                 this.Hide();
@@ -780,11 +780,11 @@ namespace ChangeConfig
 
         /// <summary>
         /// Also called from Save_Click with a string sender, which becomes the label text. _stream
-        /// and _configWather must be set. The file itself is left alone; only Save writes it.
+        /// and _configWatcher must be set. The file itself is left alone; only Save writes it.
         /// </summary>
         private void btn_validate_Click(object sender, EventArgs e)
         {
-            _configWather.EnableRaisingEvents = false;
+            _configWatcher.EnableRaisingEvents = false;
             // write all cofig from rtb to a memory stream, which is parsed in place of the file
             MemoryStream mss = new MemoryStream();
             StreamWriter sww = new StreamWriter(mss);
@@ -799,7 +799,7 @@ namespace ChangeConfig
             _stream = file;
             sww.Close();
             mss.Close();
-            _configWather.EnableRaisingEvents = true;
+            _configWatcher.EnableRaisingEvents = true;
         }
 
         //https://stackoverflow.com/questions/1759088/how-can-i-determine-if-a-richtextbox-has-vertical-or-horizontal-scroll-bars

@@ -58,10 +58,10 @@ namespace ChangeConfig
         /// <summary>
         /// The way to show messages in MVC using the form created here and stored in the View
         /// </summary>
-        /// <param name="parrent"> parent View (View from MVC)</param>
+        /// <param name="parent"> parent View (View from MVC)</param>
         /// <param name="message"> text for lbl_message </param>
         /// <param name="title"> custom title for form</param>
-        public void ShowMessage(View parrent, string message, string title)
+        public void ShowMessage(View parent, string message, string title)
         {
             if (string.IsNullOrWhiteSpace(message))
                 return;
@@ -73,9 +73,9 @@ namespace ChangeConfig
             }
             lbl_message.Text = message;
             // just in case
-            if (parrent != null)
+            if (parent != null)
             { 
-                ShowDialog(parrent);
+                ShowDialog(parent);
             }
             else
             {

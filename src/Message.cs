@@ -90,8 +90,8 @@ namespace ChangeConfig
         /// <summary>
         /// Preparings all messages to be displayed in window
         /// </summary>
-        /// <param name="parrent"><see cref="View"/></param>
-        public void ShowMessages(View parrent)
+        /// <param name="parent"><see cref="View"/></param>
+        public void ShowMessages(View parent)
         {
             // Blank or whitespace-only entries are skipped, so a list holding only blanks adds no
             // heading.
@@ -152,16 +152,16 @@ namespace ChangeConfig
             // Nothing is shown when every list is empty or blank. The lists are not cleared here;
             // ClearMessages must be called to avoid showing the same texts again.
             if (!string.IsNullOrWhiteSpace(toPrint))
-                _infoP.ShowMessage(parrent, toPrint, "Info");
+                _infoP.ShowMessage(parent, toPrint, "Info");
         }
 
-        public void ShowMessage(View parrent, string message, string title)
+        public void ShowMessage(View parent, string message, string title)
         {
             // Returns quietly when no popup is set, unlike ShowMessages, which calls the popup
             // directly.
             if (_infoP == null)
                 return;
-            _infoP.ShowMessage(parrent, message, title);
+            _infoP.ShowMessage(parent, message, title);
         }
 
         public enum TypeOfMessage

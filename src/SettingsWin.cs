@@ -91,7 +91,7 @@ namespace ChangeConfig
         /// new ConfigFile objects, so edits in the list never touch settingsObject until OK builds
         /// a fresh one.
         /// </summary>
-        internal void ShowOptionsWin(View parrent, SettingsObject settingsObject)
+        internal void ShowOptionsWin(View parent, SettingsObject settingsObject)
         {
             ltb_configfiles.Items.Clear();
             foreach (ConfigFile r in settingsObject.ConfigFileList)
@@ -134,7 +134,7 @@ namespace ChangeConfig
             // set _isChanged and the dialog would otherwise always look modified.
             _isChanged = false;
             _isClosedByOK = false;
-            ShowDialog(parrent);
+            ShowDialog(parent);
         }
 
         internal void SetLanguage(int index)

@@ -182,7 +182,7 @@ namespace ChangeConfig
         /// </summary>
         private void View_Load(object sender, EventArgs e)
         {
-            if (_controller.Inicialize(_clean))
+            if (_controller.Initialize(_clean))
             {
                 Process.Start(Application.ExecutablePath, "clean");
                 Close();

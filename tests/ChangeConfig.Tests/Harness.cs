@@ -88,7 +88,7 @@ namespace ChangeConfig.Tests
 
         /// <summary>
         /// Builds the program on a new UI thread and runs body there; start shows the main window,
-        /// whose Load runs Controller.Inicialize.
+        /// whose Load runs Controller.Initialize.
         /// </summary>
         public static void Run(bool start, Action<AppUnderTest> body)
         {

@@ -244,12 +244,12 @@ namespace ChangeConfig.Tests
                 using (ThreeVariants())
                     Run(false, app =>
                     {
-                        Assert.True(app.Controller.Inicialize(false));
+                        Assert.True(app.Controller.Initialize(false));
                         Assert.Equal("new", File.ReadAllText(payload));
                         Assert.Equal("old", File.ReadAllText(payload + ".back"));
 
                         files["/version.txt"] = System.Text.Encoding.ASCII.GetBytes("1.0.0\n");
-                        Assert.False(app.Controller.Inicialize(true));
+                        Assert.False(app.Controller.Initialize(true));
                         Assert.False(File.Exists(payload + ".back"));
                         Assert.Empty(app.Popups);
                     });

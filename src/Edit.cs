@@ -786,19 +786,19 @@ namespace ChangeConfig
         {
             _configWatcher.EnableRaisingEvents = false;
             // write all cofig from rtb to a memory stream, which is parsed in place of the file
-            MemoryStream mss = new MemoryStream();
-            StreamWriter sww = new StreamWriter(mss);
-            sww.Write(rtb_xml.Text.Trim());
-            sww.Flush();
+            MemoryStream memoryStream = new MemoryStream();
+            StreamWriter writer = new StreamWriter(memoryStream);
+            writer.Write(rtb_xml.Text.Trim());
+            writer.Flush();
             Stream file = _stream;
-            _stream = mss;
+            _stream = memoryStream;
             // ParseStream reads from the current position, so it has to be rewound first.
             _stream.Position = 0;
 
             ValidateXML((sender is String) ? sender.ToString() : _resManager.GetString("Validating"));
             _stream = file;
-            sww.Close();
-            mss.Close();
+            writer.Close();
+            memoryStream.Close();
             _configWatcher.EnableRaisingEvents = true;
         }
 

@@ -160,26 +160,26 @@ namespace ChangeConfig
             XmlNodeList keyWords = document.DocumentElement.SelectNodes("/settings/keyWords[1]/*");
             foreach (XmlNode keyWord in keyWords)
             {
-                var itsFor = keyWord.Attributes["id"] != null ? keyWord.Attributes["id"].InnerText.Trim() : "";
+                var id = keyWord.Attributes["id"] != null ? keyWord.Attributes["id"].InnerText.Trim() : "";
                 var kW = keyWord.InnerText.Trim();
                 var nameOfButton = keyWord.Attributes["nameOfButton"] != null ? keyWord.Attributes["nameOfButton"].InnerText.Trim() : "";
                 var hotKey = keyWord.Attributes["hotKey"] != null ? keyWord.Attributes["hotKey"].InnerText.Trim() : "";
                 // An entry is added only when both id and keyword are set. An entry with neither
                 // is skipped silently.
-                if (string.IsNullOrWhiteSpace(itsFor) && !string.IsNullOrWhiteSpace(kW))
+                if (string.IsNullOrWhiteSpace(id) && !string.IsNullOrWhiteSpace(kW))
                 {
                     _controller.AddMessage(string.Format(_resManager.GetString("DidntFindKeyWord"), kW), Message.TypeOfMessage.Info);
                 }
-                else if (!string.IsNullOrWhiteSpace(itsFor) && string.IsNullOrWhiteSpace(kW))
+                else if (!string.IsNullOrWhiteSpace(id) && string.IsNullOrWhiteSpace(kW))
                 {
-                    _controller.AddMessage(string.Format(_resManager.GetString("DidntDefinedKeyWord"), itsFor), Message.TypeOfMessage.Info);
+                    _controller.AddMessage(string.Format(_resManager.GetString("DidntDefinedKeyWord"), id), Message.TypeOfMessage.Info);
                 }
-                else if (string.IsNullOrWhiteSpace(itsFor) && string.IsNullOrWhiteSpace(kW))
+                else if (string.IsNullOrWhiteSpace(id) && string.IsNullOrWhiteSpace(kW))
                     continue;
-                else if (_settingsObject.ConfigFileList.Any(file => file.ID == itsFor))
+                else if (_settingsObject.ConfigFileList.Any(file => file.ID == id))
                 {
                     _controller.AddMessage(String.Format(_resManager.GetString("CantAddKeyWord"), 
-                        kW, itsFor, SettingsObject.ConfigFileList.FirstOrDefault(file => file.ID == itsFor).KeyWord), Message.TypeOfMessage.Warning);
+                        kW, id, SettingsObject.ConfigFileList.FirstOrDefault(file => file.ID == id).KeyWord), Message.TypeOfMessage.Warning);
                     continue;
                 }
                 else if (_settingsObject.ConfigFileList.Any(file => file.KeyWord == kW))
@@ -193,7 +193,7 @@ namespace ChangeConfig
                     try
                     {
                         ConfigFile file = new ConfigFile();
-                        file.ID = itsFor;
+                        file.ID = id;
                         file.KeyWord = kW;
                         file.ButtonName = nameOfButton;
                         file.HotKey = hotKey;
@@ -320,40 +320,40 @@ namespace ChangeConfig
             }
 
             XmlNodeList keyWords = document.DocumentElement.SelectNodes("/settings/keyWords/keyWord");
-            XmlNode emptyKeyWords = document.DocumentElement.SelectSingleNode("/settings/keyWords");
+            XmlNode keyWordsNode = document.DocumentElement.SelectSingleNode("/settings/keyWords");
 
             // Removes the existing keyWord entries so the list is rewritten in full from
             // settings.ConfigFileList.
             for (int i = 0; i < keyWords.Count; i++)
             {
-                emptyKeyWords.RemoveChild(keyWords[i]);
+                keyWordsNode.RemoveChild(keyWords[i]);
             }
 
             // Creates the keyWords container when the file has none. Entries are appended in list
             // order.
-            if (emptyKeyWords == null)
+            if (keyWordsNode == null)
             {
-                var no = document.CreateNode("element", "keyWords", "");
-                document.DocumentElement.AppendChild(no);
-                emptyKeyWords = document.DocumentElement.SelectSingleNode("/settings/keyWords");
+                var keyWordsElement = document.CreateNode("element", "keyWords", "");
+                document.DocumentElement.AppendChild(keyWordsElement);
+                keyWordsNode = document.DocumentElement.SelectSingleNode("/settings/keyWords");
             }
             foreach (ConfigFile keyWord in settings.ConfigFileList)
             {
-                XmlNode elKW = document.CreateNode("element", "keyWord", "");
+                XmlNode keyWordElement = document.CreateNode("element", "keyWord", "");
                 // KeyWord, ID, ButtonName and HotKey must not be null, because Trim is called on
                 // each.
-                elKW.InnerText = keyWord.KeyWord.Trim();
-                XmlAttribute atrID = document.CreateAttribute("id");
-                atrID.InnerText = keyWord.ID.Trim();
-                elKW.Attributes.Append(atrID);
-                atrID = document.CreateAttribute("nameOfButton");
-                atrID.InnerText = keyWord.ButtonName.Trim();
-                elKW.Attributes.Append(atrID);
-                atrID = document.CreateAttribute("hotKey");
-                atrID.InnerText = keyWord.HotKey.Trim();
-                elKW.Attributes.Append(atrID);
+                keyWordElement.InnerText = keyWord.KeyWord.Trim();
+                XmlAttribute attribute = document.CreateAttribute("id");
+                attribute.InnerText = keyWord.ID.Trim();
+                keyWordElement.Attributes.Append(attribute);
+                attribute = document.CreateAttribute("nameOfButton");
+                attribute.InnerText = keyWord.ButtonName.Trim();
+                keyWordElement.Attributes.Append(attribute);
+                attribute = document.CreateAttribute("hotKey");
+                attribute.InnerText = keyWord.HotKey.Trim();
+                keyWordElement.Attributes.Append(attribute);
 
-                emptyKeyWords.AppendChild(elKW);
+                keyWordsNode.AppendChild(keyWordElement);
             }
             // Truncates the file before writing, so a shorter document leaves no trailing bytes
             // from the old content. If Save then fails, the file stays truncated.

@@ -186,7 +186,7 @@ namespace ChangeConfig
                 catch (Exception e)
                 {
                     AddMessage(_resManager.GetString("UpdateDownloadError"), Message.TypeOfMessage.Error);
-                    AddMessage(string.Format("{0}", e), Message.TypeOfMessage.Error);
+                    AddMessage(e.ToString(), Message.TypeOfMessage.Error);
                     return false;
                 }
                 finally
@@ -198,7 +198,7 @@ namespace ChangeConfig
                 if (!string.IsNullOrWhiteSpace(serverVersion) && serverVersion.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries).Length == 3)
                 {
                     var serverVersionArrayNumbers = Array.ConvertAll(serverVersion.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries),
-                        new Converter<string, int>(s => int.Parse(s)));
+                        int.Parse);
 
                     if (Program.NeedDownloadUpdates(serverVersionArrayNumbers[0], serverVersionArrayNumbers[1], serverVersionArrayNumbers[2]))
                     {
@@ -246,7 +246,7 @@ namespace ChangeConfig
                         catch (Exception e)
                         {
                             AddMessage(_resManager.GetString("UpdateDownloadError"), Message.TypeOfMessage.Error);
-                            AddMessage(string.Format("{0}", e), Message.TypeOfMessage.Error);
+                            AddMessage(e.ToString(), Message.TypeOfMessage.Error);
                             return false;
                         }
                         finally
@@ -255,9 +255,6 @@ namespace ChangeConfig
                                 responseStream.Close();
                         }
 
-                        responseStream = null;
-                        request = null;
-                        response = null;
                         SetTextSplash(_resManager.GetString("SplashDownloadUpdates"));
                         return true;
                     }
@@ -564,10 +561,10 @@ namespace ChangeConfig
 
             //если знает актуальную конфигурацию и видит ее конфиг файл то отдает результат
             if (!string.IsNullOrWhiteSpace(_actualConfig?.ID) && !string.IsNullOrWhiteSpace(_actualConfig?.KeyWord))
-                return result = _actualConfig.ID;
+                return _actualConfig.ID;
 
             if (!_settings.SettingsObject.IsValidPath)
-                return result = _resManager.GetString("InvalidPath");
+                return _resManager.GetString("InvalidPath");
 
             if (_settings.SettingsObject.ConfigFileList.Count == 0)
                 return result;

@@ -371,7 +371,7 @@ namespace ChangeConfig
                             rtb_xml.SelectionColor = Color.Silver;
                             // Each line break in a comment is replaced by the indentation string,
                             // so a multi-line comment is shown on one line.
-                            rtb_xml.AppendText(reader.Value.Replace("\n", string.Format("{0}", comment)));
+                            rtb_xml.AppendText(reader.Value.Replace("\n", comment));
                             rtb_xml.SelectionColor = Color.Blue;
                             rtb_xml.AppendText("-->");
                             break;
@@ -813,8 +813,8 @@ namespace ChangeConfig
         {
             int WS_VSCROLL = 0x200000;
             int GWL_STYLE = -16;
-            int style = GetWindowLong(ctl.Handle, (int)GWL_STYLE);
-            return ((style) & WS_VSCROLL) != 0;
+            int style = GetWindowLong(ctl.Handle, GWL_STYLE);
+            return (style & WS_VSCROLL) != 0;
         }
     }
 }

@@ -562,9 +562,8 @@ namespace ChangeConfig
             if (e.Control) ctrl = "CTRL + ";
             if (e.Alt) alt = "ALT + ";
             if (e.Shift) shift = "SHIFT + ";
-            // Only single letters A to Z (key codes 65 to 90) complete a shortcut; modifiers alone
-            // leave it open.
-            if ((e.KeyCode.ToString().Length == 1) && (((int)e.KeyCode >= 65) && ((int)e.KeyCode <= 90)))
+            // Only single letters A to Z complete a shortcut; modifiers alone leave it open.
+            if ((e.KeyCode.ToString().Length == 1) && (e.KeyCode >= Keys.A && e.KeyCode <= Keys.Z))
             {
                 _isHotkeyComplete = true;
                 button = e.KeyCode.ToString();

@@ -53,8 +53,8 @@ namespace ChangeConfig
             resources.ApplyResources(this.rtb_xml, "rtb_xml");
             this.rtb_xml.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.rtb_xml.Name = "rtb_xml";
-            this.rtb_xml.SelectionChanged += new System.EventHandler(this.CursorChanged);
-            this.rtb_xml.CursorChanged += new System.EventHandler(this.CursorChanged);
+            this.rtb_xml.SelectionChanged += new System.EventHandler(this.Cursor_Changed);
+            this.rtb_xml.CursorChanged += new System.EventHandler(this.Cursor_Changed);
             this.rtb_xml.TextChanged += new System.EventHandler(this.Text_Changed);
             this.rtb_xml.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Key_Down);
             this.rtb_xml.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.Key_Press);
@@ -83,7 +83,7 @@ namespace ChangeConfig
             this.pnl_find.Controls.Add(this.btn_find);
             this.pnl_find.Controls.Add(this.tb_find);
             this.pnl_find.Name = "pnl_find";
-            this.pnl_find.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.PreviewKeyDown);
+            this.pnl_find.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.Preview_KeyDown);
             // 
             // btn_close
             // 
@@ -98,7 +98,7 @@ namespace ChangeConfig
             this.btn_close.Click += new System.EventHandler(this.Close_FindForm);
             this.btn_close.MouseEnter += new System.EventHandler(this.Mouse_Enter);
             this.btn_close.MouseLeave += new System.EventHandler(this.Mouse_Leave);
-            this.btn_close.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.PreviewKeyDown);
+            this.btn_close.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.Preview_KeyDown);
             // 
             // btn_find
             // 
@@ -113,7 +113,7 @@ namespace ChangeConfig
             this.btn_find.Click += new System.EventHandler(this.Find_Click);
             this.btn_find.MouseEnter += new System.EventHandler(this.Mouse_Enter);
             this.btn_find.MouseLeave += new System.EventHandler(this.Mouse_Leave);
-            this.btn_find.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.PreviewKeyDown);
+            this.btn_find.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.Preview_KeyDown);
             // 
             // tb_find
             // 
@@ -127,7 +127,7 @@ namespace ChangeConfig
             // 
             resources.ApplyResources(this.lbl_position, "lbl_position");
             this.lbl_position.Name = "lbl_position";
-            this.lbl_position.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.PreviewKeyDown);
+            this.lbl_position.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.Preview_KeyDown);
             // 
             // btn_validate
             // 

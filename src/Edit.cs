@@ -40,14 +40,14 @@ namespace ChangeConfig
             }
             set
             {
-                // Resources are applied before _culture is stored, but the CursorChanged call must
-                // come after it. CursorChanged formats the position label with _culture.
+                // Resources are applied before _culture is stored, but the Cursor_Changed call must
+                // come after it. Cursor_Changed formats the position label with _culture.
                 if (_culture != value)
                 {
                     ApplyResources(this, "$this", value);
                     _culture = value;
                     //call change cursor to update info for rtb seletion
-                    CursorChanged(null, null);
+                    Cursor_Changed(null, null);
                 }
             }
         }
@@ -762,7 +762,7 @@ namespace ChangeConfig
             rtb_xml.Focus();
         }
 
-        private void PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        private void Preview_KeyDown(object sender, PreviewKeyDownEventArgs e)
         {
             // if escape is pressed - return
             if (e.KeyCode == Keys.Escape)
@@ -771,7 +771,7 @@ namespace ChangeConfig
             }
         }
 
-        private void CursorChanged(object sender, EventArgs e)
+        private void Cursor_Changed(object sender, EventArgs e)
         {
             int row = rtb_xml.GetLineFromCharIndex(rtb_xml.SelectionStart); // Get the row
             int col = rtb_xml.SelectionStart - rtb_xml.GetFirstCharIndexFromLine(row); // Get the col
